@@ -33,6 +33,8 @@ public class NoticeMeSenpai : MonoBehaviour {
 		mouseControls();
 
 		drawSugoiPoints();
+
+		autoSaveCurrentSugoi();
 	}
 
 	public void autoSaveCurrentSugoi ()

@@ -66,4 +66,16 @@ public class GameTests {
 		Assert.Equal("Sugoi Points: 0", Get<GUIText>("sugoi points").text);
 		Assert.Equal("Highest Sugoi: 5", Get<GUIText>("highest sugoi").text);
 	}
+
+	[Fact]
+	public void RunningScoreIsSavedEveryTwoSecondsAndResumed ()
+	{
+		Open("game");
+		Engine.Click(ignoreX, buttonY);
+		Engine.Run(2.1f);
+		Application.LoadLevel("game");
+		Engine.Frame();
+		Engine.Frame();
+		Assert.Equal("Sugoi Points: 5", Get<GUIText>("sugoi points").text);
+	}
 }
