@@ -19,7 +19,7 @@ public static class Program {
 		string line;
 		while((line = Console.ReadLine()) != null)
 		{
-			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			string[] words = line.Split(' ');
 			if(words.Length == 3 && words[0] == "click")
 			{
 				// One frame with the click, then one more, so that what it started shows.
@@ -46,7 +46,7 @@ public static class Program {
 		GameObject girl = new GameObject("girl");
 		BimboVoiceModulator voice = girl.AddComponent<BimboVoiceModulator>();
 		voice.source = girl.AddComponent<AudioSource>();
-		voice.bakaBites = new AudioClip[] { Clip("baka1", 0.6f), Clip("baka2", 0.8f), Clip("baka3", 1f) };
+		voice.bakaBites = new AudioClip[] { new AudioClip { name = "baka1", length = 0.6f }, new AudioClip { name = "baka2", length = 0.8f }, new AudioClip { name = "baka3", length = 1f } };
 		voice.allowSoundFinish = true;
 		NoticeMeSenpai senpai = girl.AddComponent<NoticeMeSenpai>();
 		senpai.bimboBaka = voice;
@@ -55,7 +55,7 @@ public static class Program {
 		senpai.highestScoreText = Text("highest sugoi", 0.02f, 0.92f);
 		senpai.noticeButton = Button("notice", -4);
 		senpai.ignoreButton = Button("ignore", 4);
-		// The points label is a prefab: kept out of the scene, copied on each scoring click.
+		// A prefab: kept out of the scene, copied on each scoring click.
 		GUIText label = Text("points label", 0.5f, 0.5f);
 		ScoreText scoreText = label.gameObject.AddComponent<ScoreText>();
 		scoreText.textBox = label;
@@ -85,11 +85,6 @@ public static class Program {
 		hearts.AddComponent<Renderer>().material.mainTexture = animator.frames[0];
 	}
 
-	static AudioClip Clip (string name, float length)
-	{
-		return new AudioClip { name = name, length = length };
-	}
-
 	static GUIText Text (string name, float x, float y)
 	{
 		GUIText text = new GameObject(name).AddComponent<GUIText>();
@@ -112,13 +107,12 @@ public static class Program {
 		foreach(GameObject o in Engine.objects)
 		{
 			if(!o.activeSelf) continue;
-			Vector3 p = o.transform.position;
-			string line = o.name + " at (" + p.x.ToString("0.##") + ", " + p.y.ToString("0.##") + ")";
+			string line = $"{o.name} at ({o.transform.position.x:0.##}, {o.transform.position.y:0.##})";
 			GUIText text = o.GetComponent<GUIText>();
 			if(text != null) line += " \"" + text.text?.Replace("\n", " / ") + "\" size " + text.fontSize;
 			if(o.renderer != null) line += " texture " + o.renderer.material.mainTexture.name;
 			AudioSource source = o.GetComponent<AudioSource>();
-			if(source != null && source.isPlaying) line += " playing " + source.clip.name + " at pitch " + source.pitch.ToString("0.00");
+			if(source != null && source.isPlaying) line += $" playing {source.clip.name} at pitch {source.pitch:0.00}";
 			Console.WriteLine(line);
 		}
 		Console.WriteLine();

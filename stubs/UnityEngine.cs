@@ -36,7 +36,6 @@ namespace UnityEngine {
 					if(v != null && copies.ContainsKey(v)) f.SetValue(c, copies[v]);
 				}
 			}
-			copy.transform = (Transform)copies[source.transform];
 			Engine.objects.Add(copy);
 			return copy;
 		}
@@ -46,13 +45,12 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		public List<Component> components = new List<Component>();
-		public Transform transform;
 		public bool activeSelf = true;
 
 		public GameObject (string name)
 		{
 			this.name = name;
-			transform = AddComponent<Transform>();
+			AddComponent<Transform>();
 			Engine.objects.Add(this);
 		}
 
@@ -64,6 +62,7 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T> () { return components.OfType<T>().FirstOrDefault(); }
+		public Transform transform { get { return GetComponent<Transform>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public void SetActive (bool value) { activeSelf = value; }
 	}
@@ -86,9 +85,8 @@ namespace UnityEngine {
 	}
 
 	public class Collider : Component {}
-	public class Texture : Object {}
-	public class Texture2D : Texture {}
-	public class Material { public Texture mainTexture; }
+	public class Texture2D : Object {}
+	public class Material { public Texture2D mainTexture; }
 	public class Renderer : Component { public Material material = new Material(); }
 	public class GUIText : Component { public string text; public int fontSize; }
 	public class AudioClip : Object { public float length; }
@@ -120,14 +118,11 @@ namespace UnityEngine {
 		{
 			Vector3 p = ray.origin;
 			hit = new RaycastHit { collider = Engine.objects.Where(o => o.activeSelf && o.transform.position.z >= p.z).OrderBy(o => o.transform.position.z)
-				.Select(o => o.GetComponent<Collider>()).FirstOrDefault(c => c != null && Holds(c.transform, p.x, p.y)) };
+				.Select(o => o.GetComponent<Collider>()).FirstOrDefault(c => c != null && Holds(c.transform, p)) };
 			return hit.collider != null;
 		}
 
-		static bool Holds (Transform t, float x, float y)
-		{
-			return System.Math.Abs(x - t.position.x) <= t.localScale.x / 2 && System.Math.Abs(y - t.position.y) <= t.localScale.y / 2;
-		}
+		static bool Holds (Transform t, Vector3 p) { return 2 * System.Math.Abs(p.x - t.position.x) <= t.localScale.x && 2 * System.Math.Abs(p.y - t.position.y) <= t.localScale.y; }
 	}
 
 	public static class Screen { public static int width = 960, height = 540; }
@@ -148,7 +143,6 @@ namespace UnityEngine {
 	}
 
 	public static class PlayerPrefs {
-		// Kept beside the program, one "key=value" line each.
 		public static string file = "sugoi-prefs.txt";
 		static Dictionary<string, int> prefs;
 
@@ -178,6 +172,7 @@ namespace UnityEngine {
 		public static void Load (string name)
 		{
 			objects.Clear();
+			level = null;
 			scenes[name]();
 		}
 
@@ -200,14 +195,8 @@ namespace UnityEngine {
 			}
 			objects.RemoveAll(destroyed.Contains);
 			destroyed.Clear();
-			Input.clicked = false;
 			time += step;
-			if(level != null)
-			{
-				string name = level;
-				level = null;
-				Load(name);
-			}
+			if(level != null) Load(level);
 		}
 
 		public static void Click (float x, float y)
