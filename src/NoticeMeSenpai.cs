@@ -30,11 +30,11 @@ public class NoticeMeSenpai : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
+		autoSaveCurrentSugoi();
+
 		mouseControls();
 
 		drawSugoiPoints();
-
-		autoSaveCurrentSugoi();
 	}
 
 	public void autoSaveCurrentSugoi ()

@@ -105,6 +105,7 @@ public class GameTests {
 	public void NoticeKeepsAHigherBestAndClearsTheRunningScore ()
 	{
 		Open("game", best: 100, current: 20);
+		Get<NoticeMeSenpai>("girl").autoSaveTimer = 0;
 		Engine.Click(noticeX, buttonY);
 		Engine.Frame();
 		Assert.Equal("Score\n100", Text("score"));
