@@ -12,9 +12,8 @@ public class PlaneScaler : MonoBehaviour {
 		
 		CalculateSize ();
 
-		// Unity's default plane mesh spans 10 units per side, so dividing by 10 makes it fill the
-		// camera view exactly.
-		transform.localScale = new Vector3(width/10f,0.1f,height/10f);
+		// Unity's default plane mesh spans scaleCorrection units per side, so this fills the view.
+		transform.localScale = new Vector3(width/scaleCorrection,0.1f,height/scaleCorrection);
 
 	}
 
