@@ -54,15 +54,15 @@ public class NoticeMeSenpai : MonoBehaviour {
 		// Each scoring click spawns its own rising label, which removes itself.
 		GameObject go = Instantiate(pointsTextPrefab) as GameObject;
 
-		ScoreText pp = go.GetComponent<ScoreText>();
+		ScoreText pointsText = go.GetComponent<ScoreText>();
 
 		sugoiPoints += pointIncrease;
 
-		if(pp != null)
+		if(pointsText != null)
 		{
-			pp.scoreIncrease = pointIncrease;
+			pointsText.scoreIncrease = pointIncrease;
 			// Set before the label's Start runs on the next frame, so its text shows these values.
-			pp.scoreNumber = sugoiPoints;
+			pointsText.scoreNumber = sugoiPoints;
 		}
 	}
 
